@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GameHamburgerButton : MonoBehaviour
+{
+    public void OpenMenu()
+    {
+        // Guards against the menu panel not existing yet in the scene.
+        if (SidePanelController.Instance == null)
+        {
+            UnityEngine.Debug.LogWarning("Something Wrong");
+            return;
+        }
+        SidePanelController.Instance.ToggleSideMenu();
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour.
+/// </summary>
+public class SelectStudyButton : MonoBehaviour
+{
+    void Start ()
+    {
+    }
+	
+	void Update ()
+    {
+		
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SetDesafio : MonoBehaviour
+{
+    public Text desafioText;
+    /// <summary>
+    /// Shared with SetDesafioVoting so the vote shows the same question.
+    /// </summary>
+    public static int LastUsedDesafio;
+
+    void Start ()
+    {
+        if (DatabaseManager.CurrentCompany == null) return;
+        var qq = DatabaseManager.CurrentCompany.Questions;
+        // Range's int max is exclusive, so any question can be picked; an empty list makes the
+        // index read throw.
+        LastUsedDesafio = UnityEngine.Random.Range(0, qq.Count);
+        desafioText.text = qq[LastUsedDesafio];
+	}
+}

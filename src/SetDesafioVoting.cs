@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SetDesafioVoting : MonoBehaviour {
+    public Text desafioText;
+
+	void Start ()
+    {
+        if(DatabaseManager.CurrentCompany != null)
+        {
+            // Relies on SetDesafio having already chosen this index from the same list.
+            desafioText.text = DatabaseManager.CurrentCompany.Questions[SetDesafio.LastUsedDesafio];
+        }
+        else
+        {
+            Debug.LogWarning("CurrentCompany NOT SET");
+        }
+	}
+}
