@@ -12,7 +12,7 @@ public class SelectStudyType : MonoBehaviour {
 
 	public void OnMouseDown()
     {
-        Screens toScreen = studyType == StudyType.Read ? Screens.ReadStudy : Screens.VideoStudy;
+        Screens toScreen = studyType == StudyType.Read ? Screens.LeituraEstudo : Screens.VideoEstudo;
         ScreenManager.Instance.GoToScreen(toScreen);
     }
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for screens that accept data from ScreenManager when they are shown.
+/// </summary>
+public class BaseScreen : MonoBehaviour
+{
+    public virtual void ReceiveData(ScreenTransitionData data)
+    {
+    }
+}
