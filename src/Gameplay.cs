@@ -64,6 +64,8 @@ public class Gameplay : MonoBehaviour
         }
         tableCards.ForEach(CreateCardObject);
 
+        // The AI's hand checks compare against the table through WinVerifier.
+        flowController.winVerifier.table = tableCards;
         CardManipulator cardManipulator = flowController.cardManipulator;
         WorldUIController.Instance.SetupWorldUI(playerList);
         cardManipulator.SetupManipulator(tableCards);
