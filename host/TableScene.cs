@@ -98,7 +98,7 @@ public static partial class Scenes
         Label("SuaVez", overlay.blackBar, "Sua vez!");
 
         overlay.betOverlay = Node("ApostaOverlay", ui, false);
-        var slider = overlay.betOverlay.AddComponent<BetSlider>();
+        var slider = overlay.gameObject.AddComponent<BetSlider>();
         slider.slider = Add<Slider>("SliderAposta", overlay.betOverlay);
         slider.slider.onValueChanged.AddListener(slider.OnChange);
         slider.betValue = Label("ValorAposta", overlay.betOverlay);

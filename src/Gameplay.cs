@@ -135,6 +135,7 @@ public class Gameplay : MonoBehaviour
 
         flowController.StopAllCoroutines();
         GameOverlayController.Instance.ToggleAllButtons(false);
+        GameOverlayController.Instance.ToggleBlackBar(false);
         GameOverlayController.Instance.ToggleBetOverlay(false);
         betController.FinishRound(playerList);
         info.winner.Money += betController.pot;
