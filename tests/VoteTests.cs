@@ -1,0 +1,62 @@
+using System.Linq;
+using Amazon.DynamoDBv2;
+using Amazon.DynamoDBv2.DataModel;
+using Xunit;
+
+public class VoteTests
+{
+    static T Load<T>(object key)
+    {
+        T found = default(T);
+        new DynamoDBContext(new AmazonDynamoDBClient("", "", null)).LoadAsync<T>(key, x => found = x.Result);
+        return found;
+    }
+
+    [Fact]
+    public void FiveVotesShowTheChoiceSaveTheRankAndAddTheLikes()
+    {
+        var game = new Game();
+        game.Run("click Treinar");
+        game.PlayToVote();
+        Assert.True(Game.Active("Destaque1"));
+        Assert.False(Game.Active("Cartas2"));
+
+        game.Run("click SelecionarP2");
+        Assert.True(Game.Active("Cartas2"));
+        Assert.False(Game.Active("Cartas1"));
+        var zoomed = game.Run("click ZoomP2");
+        Assert.True(Game.Active("CardSwipeScreen"));
+        Assert.False(Game.Active("VotingScreen"));
+        Assert.Contains(zoomed, line => line.StartsWith("CardTitle: "));
+        game.Run("click Voltar", "click SelecionarP1", "click Votar", "click Votar");
+        Assert.True(Game.Active("VotingScreen"));
+        Assert.Equal(1, Gameplay.P1Rank.Likes);
+
+        game.Run("wait 7");
+        Assert.Equal("Ana", Game.Text("FaixaVencedor"));
+        Assert.Equal(3, Gameplay.P1Rank.Likes);
+        Assert.Equal(2, Gameplay.P2Rank.Likes);
+        Rank saved = Load<Rank>(Scenes.PersonEmail);
+        Assert.Equal(12 + 3, saved.Likes);
+        Assert.Equal(Game.Person.BestHand.Count, saved.CardsUsed.Values.Sum(x => x.Count));
+        Assert.Equal(12 + 3 + 3, Load<User>(Scenes.PersonEmail).ReceivedLikes);
+
+        game.Run("wait 4");
+        Assert.True(Game.Active("MenuScreen"));
+        game.Run("click Ranking", "wait 1", "click AbaLikes");
+        Assert.Contains(Game.Active("ListaLikes") ? UnityEngine.Object.FindObjectsOfType<RankRow>() : new RankRow[0],
+            row => row.nameText.text == "Ana" && row.valueText.text == "18");
+    }
+
+    [Fact]
+    public void TheVoteShowsTheTablesChallenge()
+    {
+        var game = new Game(11);
+        game.Run("click Jogar", "wait 2");
+        string question = Game.Text("DesafioTexto");
+        Assert.Contains(question, DatabaseManager.CurrentCompany.Questions);
+        game.PlayToVote(() => "click Desistir");
+        game.Run("wait 0.1");
+        Assert.Equal(question, Game.Text("DesafioVotacaoTexto"));
+    }
+}
