@@ -19,7 +19,7 @@ public class CardSwipeScreen : BaseScreen
     /// </summary>
     public void ReceiveCards(List<GameObject> cards, GameObject previousScreen, bool swipeable)
     {
-        this.cards = cards != null ? new List<GameObject>(cards) : new List<GameObject>();
+        this.cards = new List<GameObject>(cards);
         this.previousScreen = previousScreen;
         this.swipeable = swipeable;
         SelectCard(0);
@@ -29,10 +29,6 @@ public class CardSwipeScreen : BaseScreen
     {
         if (shownCard != null)
             Destroy(shownCard);
-        shownCard = null;
-
-        if (cards.Count == 0)
-            return;
 
         currentIndex = Mathf.Clamp(index, 0, cards.Count - 1);
 
@@ -40,7 +36,6 @@ public class CardSwipeScreen : BaseScreen
         shownCard = Instantiate(cards[currentIndex]);
         shownCard.transform.SetParent(cardPosition, false);
         shownCard.transform.localPosition = Vector3.zero;
-        shownCard.SetActive(true);
     }
 
     public void Next()
@@ -60,7 +55,6 @@ public class CardSwipeScreen : BaseScreen
     public void Back()
     {
         gameObject.SetActive(false);
-        if (previousScreen != null)
-            previousScreen.SetActive(true);
+        previousScreen.SetActive(true);
     }
 }

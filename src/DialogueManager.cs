@@ -29,19 +29,12 @@ public class DialogueManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows lines[id] and returns true; returns false when no DialogueManager is in the scene or
-    /// the line does not exist.
+    /// Shows lines[id] and returns true; returns false when no DialogueManager is in the scene.
     /// </summary>
     public static bool playDialogue(int id)
     {
         if (instance == null)
             return false;
-
-        if (id < 0 || id >= instance.lines.Count)
-        {
-            Debug.LogWarning("No dialogue line " + id);
-            return false;
-        }
 
         instance.Show(id);
         return true;

@@ -45,20 +45,12 @@ public class OverlayController : MonoBehaviour
         }
 
         cover.gameObject.SetActive(true);
-        cover.DOFade(1, fadeDuration).OnComplete(() =>
-        {
-            if (callback != null)
-                callback();
-        });
+        cover.DOFade(1, fadeDuration).OnComplete(() => callback());
     }
 
     public void FadeIn(Action<Screens, ScreenTransitionData> callback, Screens screen, ScreenTransitionData data)
     {
-        FadeIn(() =>
-        {
-            if (callback != null)
-                callback(screen, data);
-        });
+        FadeIn(() => callback(screen, data));
     }
 
     public void FadeOut()
@@ -96,8 +88,7 @@ public class OverlayController : MonoBehaviour
         studyConfirmButton.onClick.RemoveAllListeners();
         studyConfirmButton.onClick.AddListener(() =>
         {
-            if (onConfirm != null)
-                onConfirm();
+            onConfirm();
             studyModal.SetActive(false);
         });
 
