@@ -47,6 +47,8 @@ public class ScreensTests
 
         game.Run("click Hamburger", "wait 1", "click MenuEstudo", "wait 1", "click Video", "wait 1");
         Assert.Equal(2, Object.FindObjectsOfType<StudyCard>().Length);
+        game.Run("click Hamburger", "wait 1", "click MenuPerfil", "wait 2");
+        Assert.Equal(1f / 5, GameObject.Find("BarraEstudo").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: transforms with simple geometry (world = parent's + local, no rotation or scale carried down).
+// Stand-in for the Unity engine: transforms with simple geometry (world position and rotation = parent's + local; scale stays local).
 using System;
 using System.Collections.Generic;
 
