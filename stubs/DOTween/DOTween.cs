@@ -47,7 +47,6 @@ namespace DG.Tweening
     {
         static readonly List<Tween> tweens = new List<Tween>();
         static DOTweenComponent ticker;
-        static bool hadTicker;
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
@@ -86,14 +85,13 @@ namespace DG.Tweening
             if (ticker == null)
             {
                 // A destroyed ticker means the old world is gone, and its tweens with it.
-                if (hadTicker)
+                if (!(ticker is null))
                 {
                     tweens.Clear();
                 }
                 GameObject go = new GameObject("[DOTween]");
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 ticker = go.AddComponent<DOTweenComponent>();
-                hadTicker = true;
             }
             tweens.Add(tween);
             return tween;
