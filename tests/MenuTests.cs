@@ -45,11 +45,11 @@ public class MenuTests
         var shown = game.Run("click Perfil", "wait 3");
         Assert.Equal("1", Game.Text("Vitorias"));
         Assert.Equal("3", Game.Text("Derrotas"));
-        Assert.Equal("6", Game.Text("CartasLiberadas"));
+        Assert.Equal("10", Game.Text("CartasLiberadas"));
         Assert.Equal("12", Game.Text("Likes"));
         Assert.Equal("25%", Game.Text("PercentualVitorias"));
         Assert.Equal("75%", Game.Text("PercentualDerrotas"));
-        Assert.Equal(3f / 13, GameObject.Find("BarraPaus").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
+        Assert.Equal(4f / 13, GameObject.Find("BarraPaus").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
         Assert.Contains("CharacterName: Executiva", shown);
 
         DatabaseManager.CurrentUser.StudyContent.Add("O que é o mix de marketing");
@@ -88,6 +88,12 @@ public class MenuTests
         Assert.False(Game.Active("BadgePopup"));
         game.Run("click Medalha0");
         Assert.Equal("Incompleto", Game.Text("BadgeTitle"));
+        game.Run("click FecharBadge", "click Medalha1");
+        Assert.Equal("Completo", Game.Text("BadgeTitle"));
+        foreach (var suit in DatabaseManager.CurrentUser.CardsUnlocked.Values)
+            suit.UnionWith(System.Linq.Enumerable.Range(0, 13));
+        game.Run("click FecharBadge", "click Medalha0");
+        Assert.Equal("Completo", Game.Text("BadgeTitle"));
         game.Run("click FecharBadge");
         Assert.False(Game.Active("BadgePopup"));
     }
