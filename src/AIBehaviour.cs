@@ -78,7 +78,7 @@ public class AIBehaviour : MonoBehaviour
         {
             case AIType.Agressive:
                 if (CardManipulator.instance.RevealedCards > 4)
-                    return WinVerifier.instance.HasRepeatingCards(player, 2) || WinVerifier.instance.HasFlush(player);
+                    return !(WinVerifier.instance.HasRepeatingCards(player, 2) || WinVerifier.instance.HasFlush(player));
                 else
                     return false;
 

@@ -193,12 +193,13 @@ public class FlowController : MonoBehaviour
 
                                     waitForBet = false;
                                 }
-                                // A timeout inside the overlay only closes the bet loop;
+                                // A timeout inside the overlay closes it and the bet loop;
                                 // waitForPlayer stays true, so the outer loop then folds the
                                 // player.
                                 if (timedOut)
                                 {
                                     UnityEngine.Debug.Log("Timeout from inside betting");
+                                    GameOverlayController.Instance.ToggleBetOverlay(false);
                                     waitForBet = false;
                                 }
                                 yield return null;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class SetDesafioVoting : MonoBehaviour {
     public Text desafioText;
 
-	void Start ()
+	void OnEnable ()
     {
         if(DatabaseManager.CurrentCompany != null)
         {

@@ -218,6 +218,7 @@ public class VotingScreen : BaseScreen
         createdCards = new List<GameObject>();
         faixa.SetActive(false);
         didVote = false;
+        GetComponentInChildren<VotingTimer>().StartCountdown();
         likeButton.DOFade(1, .5f);
         player2CardContainer.gameObject.SetActive(false);
 

@@ -12,11 +12,29 @@ public class VotingTimer : MonoBehaviour
 
     public int timer;
 
-    private void Start()
+    private int startTimer;
+    private Tween circleTween, timerTween;
+
+    private void Awake()
     {
-        DOTween.To(() => circle.fillAmount, x => circle.fillAmount = x, 0, 30).SetEase(Ease.Linear);
+        startTimer = timer;
+    }
+
+    /// <summary>
+    /// VotingScreen calls this each time a vote opens; coming back from the zoom does not.
+    /// </summary>
+    public void StartCountdown()
+    {
+        if (circleTween != null)
+        {
+            circleTween.Kill();
+            timerTween.Kill();
+        }
+        circle.fillAmount = 1;
+        timer = startTimer;
+        circleTween = DOTween.To(() => circle.fillAmount, x => circle.fillAmount = x, 0, 30).SetEase(Ease.Linear);
         // Tweens the int field, so the text drops by whole seconds from its start value.
-        DOTween.To(() => timer, x => timer = x, 0, 30).OnUpdate(() =>
+        timerTween = DOTween.To(() => timer, x => timer = x, 0, 30).OnUpdate(() =>
         {
             text.text = timer.ToString();
         }).SetEase(Ease.Linear);

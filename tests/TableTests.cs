@@ -65,10 +65,11 @@ public class TableTests
         var game = new Game();
         game.Run("click Jogar");
         WaitForPersonsTurn(game);
-        game.Run("wait " + (GlobalConfigs.TimeOut - 1));
+        game.Run("click Apostar", "wait " + (GlobalConfigs.TimeOut - 1));
         Assert.False(Game.Person.folded);
         game.Run("wait 2");
         Assert.True(Game.Person.folded);
+        Assert.False(Game.Active("ApostaOverlay"));
         Assert.Contains("Assento2 TimedOut", game.Log);
     }
 
@@ -114,6 +115,8 @@ public class TableTests
         bot.behaviour = AIType.Passive;
         Assert.True(ai.ShouldBet(bot));
         bot.behaviour = AIType.Agressive;
+        Assert.False(ai.ShouldFold(bot));
+        CardManipulator.instance.RevealedCards = 5;
         Assert.False(ai.ShouldFold(bot));
         Assert.True(ai.ShouldCheck(bot));
         Assert.InRange(ai.HowMuchToBet(), 1, 3);

@@ -51,12 +51,21 @@ public class VoteTests
     [Fact]
     public void TheVoteShowsTheTablesChallenge()
     {
-        var game = new Game(11);
+        var game = new Game(12);
         game.Run("click Jogar", "wait 2");
         string question = Game.Text("DesafioTexto");
         Assert.Contains(question, DatabaseManager.CurrentCompany.Questions);
         game.PlayToVote(() => "click Desistir");
         game.Run("wait 0.1");
         Assert.Equal(question, Game.Text("DesafioVotacaoTexto"));
+
+        game.Run("click Votar", "wait 12", "click Jogar", "wait 2");
+        string second = Game.Text("DesafioTexto");
+        Assert.NotEqual(question, second);
+        game.PlayToVote(() => "click Desistir");
+        game.Run("wait 0.1");
+        Assert.Equal(second, Game.Text("DesafioVotacaoTexto"));
+        game.Run("click ZoomP1", "wait 2", "click Voltar", "wait 1");
+        Assert.InRange(int.Parse(Game.Text("CronometroTexto")), 26, 28);
     }
 }
