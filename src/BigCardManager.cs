@@ -13,8 +13,7 @@ public class BigCardManager : MonoBehaviour
     public List<CardRenderData> cardRenderData = new List<CardRenderData>();
 
     /// <summary>
-    /// Static, and PreCreateCards appends in every Awake, so each new instance adds another 52
-    /// entries.
+    /// Static, and PreCreateCards refills it in every Awake with the new instance's 52 cards.
     /// </summary>
     [Header("Cards")]
     public static List<Card> bigCardsList = new List<Card>();
@@ -37,6 +36,7 @@ public class BigCardManager : MonoBehaviour
 
     void PreCreateCards()
     {
+        bigCardsList.Clear();
         // The order is suit-major, so index = suit * 13 + value. SuitType values 0–3 and CardType
         // values 0–12 are created by cast.
         for (int s = 0; s < 4; s++)

@@ -46,6 +46,7 @@ public class CardManipulator : MonoBehaviour
     /// </summary>
     IEnumerator InternalFiveCardsToPlayers(List<Player> playerList)
     {
+        GavePlayersTheCards = false;
         yield return new WaitForSeconds(.4f);
 
         DialogueManager.playDialogue(0);

@@ -159,8 +159,7 @@ public class FlowController : MonoBehaviour
                         waitForPlayer = false;
                         TimedOut(player);
                     }
-
-                    if (playerAction.result != MoveType.None)
+                    else if (playerAction.result != MoveType.None)
                     {
                         UnityEngine.Debug.Log(player.container.name + " " + playerAction.result);
                         if (playerAction.result == MoveType.Bet)
@@ -188,6 +187,7 @@ public class FlowController : MonoBehaviour
                                     else
                                     {
                                         ProcessPlayerMove(player, playerAction.result);
+                                        waitForPlayer = false;
                                     }
                                     GameOverlayController.Instance.ToggleBetOverlay(false);
 
@@ -366,9 +366,9 @@ public class FlowController : MonoBehaviour
             UnityEngine.Debug.Log("Betting");
             betController.SetupPlayer(player);
             betController.PrepareToBet(player);
-            // The raise is what is owed plus a random multiple of the minimum bet; e.g. owing 10
-            // with minimum 10 and multiplier 2 gives 30.
-            var toBet = betController.HowMuchHasToPay(player) + GlobalConfigs.MinimumBet * aiController.HowMuchToBet();
+            // The raise is what is owed plus a random multiple of the minimum bet, at most all its
+            // money; e.g. owing 10 with minimum 10 and multiplier 2 gives 30.
+            var toBet = Mathf.Min(betController.HowMuchHasToPay(player) + GlobalConfigs.MinimumBet * aiController.HowMuchToBet(), player.Money);
             for (int i = 0; i < toBet / 5 && i < 5; i++)
             {
                 var fichaObj = GameObject.Instantiate(BetController.Instance.FichaPrefab);
@@ -535,10 +535,11 @@ public class FlowController : MonoBehaviour
 
     private IEnumerator FinishPhase(List<Player> playerList)
     {
-        // ProcessWinner can also be called from Fold in the same hand, so it may run twice.
+        // ProcessWinner can also be called from Fold in the same hand; the hand ends here either way.
         if (currentPlaying.Select(x => x).Where(x => x.folded == true).Count() >= 4)
         {
             Gameplay.Instance.ProcessWinner();
+            yield break;
         }
 
         // Until the bets are even, the same phase is replayed rather than advanced.

@@ -83,6 +83,9 @@ public class WinVerifier : MonoBehaviour
             Player player = contestants[i];
             List<Card> cardsOfTheHand = new List<Card>();
 
+            if (HasStraightFlush(player, cardsOfTheHand))
+                SetPlayerHand(player, cardsOfTheHand);
+
             if (HasQuads(player, cardsOfTheHand))
                 SetPlayerHand(player, cardsOfTheHand);
 
@@ -110,7 +113,7 @@ public class WinVerifier : MonoBehaviour
             // HighCard entry holds every card outside the top combination.
             if (player.bestHand.Count == 0)
             {
-                cardList.Sort((a, b) => a.Value.CompareTo(b.Value));
+                cardList.Sort((a, b) => b.Value.CompareTo(a.Value));
                 var top5 = cardList.Take(5);
                 player.bestHand.Add(top5.First());
                 player.handData.Add(new HandData(HandType.HighCard, player.bestHand));
@@ -432,7 +435,7 @@ public class WinVerifier : MonoBehaviour
         List<Card> combinedCards = new List<Card>(player.Hand);
         combinedCards.AddRange(table);
 
-        combinedCards.OrderByDescending(x => x.Value);
+        combinedCards = combinedCards.OrderByDescending(x => x.Value).ToList();
 
         //
         // Separar os jogadores em cartas repetidas
@@ -461,7 +464,7 @@ public class WinVerifier : MonoBehaviour
         List<Card> trips;
         trips = new List<Card>();
 
-        // Only groups of exactly 3 count as trips, and the first such group found is used.
+        // Only groups of exactly 3 count as trips, and the highest such group is used.
         for (int i = 0; i < repeatedCardsGroups.Count; i++)
         {
             if (repeatedCardsGroups[i].Count == 3)
@@ -475,12 +478,12 @@ public class WinVerifier : MonoBehaviour
         List<Card> fullHouse;
         fullHouse = new List<Card>();
 
-        // Only groups of exactly 2 complete the full house, and the first such group is used.
+        // The highest remaining pair, or two cards of a second triple, complete the full house.
         for (int i = 0; i < repeatedCardsGroups.Count; i++)
         {
-            if (repeatedCardsGroups[i].Count == 2)
+            if (repeatedCardsGroups[i].Count >= 2)
             {
-                fullHouse.AddRange(repeatedCardsGroups[i]);
+                fullHouse.AddRange(repeatedCardsGroups[i].Take(2));
                 repeatedCardsGroups.RemoveAt(i);
                 break;
             }
@@ -544,7 +547,7 @@ public class WinVerifier : MonoBehaviour
                 return true;
 
         if (MinReps >= 4)
-            if (repCount2 > 0)
+            if (repCount3 > 0)
                 return true;
 
         return false;
@@ -556,7 +559,7 @@ public class WinVerifier : MonoBehaviour
         List<Card> combinedCards = new List<Card>(player.Hand);
         combinedCards.AddRange(table);
 
-        var myGroups = combinedCards.GroupBy(x => x.Suit).Where(x => x.Count() == 5);
+        var myGroups = combinedCards.GroupBy(x => x.Suit).Where(x => x.Count() >= 5);
 
         return myGroups.Count() > 0;
     }
@@ -599,13 +602,15 @@ public class WinVerifier : MonoBehaviour
 		}
 		if (aceCheck.Count < 5)
 			return false;
+		// Highest card first, as Challange compares it; A-2-3-4-5 then starts with the Five.
+		aceCheck.Reverse();
 		player.handData.Add (new HandData(HandType.Straight, aceCheck));
 		cards.AddRange (aceCheck);
 		return true;
     }
     /// <summary>
-    /// Only groups of exactly reps cards count. At most two groups are recorded, because the loop
-    /// breaks after the second. Example: three pairs yield two Pair entries.
+    /// Only groups of exactly reps cards count. At most two groups are recorded, the highest,
+    /// because the loop breaks after the second. Example: three pairs yield two Pair entries.
     /// </summary>
     public bool HasRepeatingCards(Player player, List<Card> cards, int reps, HandType handType)
     {
@@ -613,7 +618,7 @@ public class WinVerifier : MonoBehaviour
 		List<Card> combinedCards = new List<Card>(player.Hand);
         combinedCards.AddRange(table);
 
-        var myGroups = combinedCards.GroupBy(x => x.Value).Where(x => x.Count() == reps);  
+        var myGroups = combinedCards.GroupBy(x => x.Value).Where(x => x.Count() == reps).OrderByDescending(x => x.Key);
         if (myGroups.Count() == 0)
             return false;
 
@@ -638,17 +643,50 @@ public class WinVerifier : MonoBehaviour
         List<Card> combinedCards = new List<Card>(player.Hand);
         combinedCards.AddRange(table);
 
-        // Only suits with exactly five cards count. The first such suit is recorded.
-        var myGroups = combinedCards.GroupBy(x => x.Suit).Where(x => x.Count() == 5);
+        // A suit with five or more cards counts; its five highest are recorded, highest first.
+        var myGroups = combinedCards.GroupBy(x => x.Suit).Where(x => x.Count() >= 5);
 
 
         if (myGroups.Count() == 0)
             return false;
 
-        player.handData.Add(new HandData(HandType.Flush, myGroups.First().ToList()));
-        list.AddRange(myGroups.First());
+        List<Card> flush = myGroups.First().OrderByDescending(x => x.Value).Take(5).ToList();
+        player.handData.Add(new HandData(HandType.Flush, flush));
+        list.AddRange(flush);
         return true;
 
+    }
+
+    /// <summary>
+    /// Five cards of one suit in a run, highest first; the Ace also ends A-2-3-4-5.
+    /// </summary>
+    bool HasStraightFlush(Player player, List<Card> list)
+    {
+        List<Card> combinedCards = new List<Card>(player.Hand);
+        combinedCards.AddRange(table);
+
+        foreach (var suit in combinedCards.GroupBy(x => x.Suit).Where(x => x.Count() >= 5))
+        {
+            List<Card> ordered = suit.OrderByDescending(x => x.Value).ToList();
+            ordered.AddRange(suit.Where(x => x.Value == CardType.Ace));
+
+            List<Card> run = new List<Card>();
+            for (int i = 0; i < ordered.Count && run.Count < 5; i++)
+            {
+                // One step down, counting the Two to Ace step as one.
+                if (run.Count > 0 && ((int)run[run.Count - 1].Value - (int)ordered[i].Value + 13) % 13 != 1)
+                    run.Clear();
+                run.Add(ordered[i]);
+            }
+
+            if (run.Count == 5)
+            {
+                player.handData.Add(new HandData(HandType.StraightFlush, run));
+                list.AddRange(run);
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

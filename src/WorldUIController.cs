@@ -11,8 +11,7 @@ public class WorldUIController : MonoBehaviour
     static public WorldUIController Instance;
 
     /// <summary>
-    /// Tweens accumulate per player across turns, so StopTimeSlider acts on every tween ever
-    /// started for that player.
+    /// The fill tweens of each player's running turn; StopTimeSlider kills and forgets them.
     /// </summary>
     Dictionary<Player, List<Tween>> tweenDict = new Dictionary<Player, List<Tween>>();
     void Awake()
@@ -59,6 +58,7 @@ public class WorldUIController : MonoBehaviour
 
                 DOTween.To ( () => target.fillAmount, x => target.fillAmount = x, 0, 2 ).SetTarget ( target ).SetEase ( Ease.Linear ).SetSpeedBased ( true );
             }
+            tweenList.Clear ();
         }
         else
         {

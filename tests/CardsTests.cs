@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class CardsTests
@@ -6,7 +7,9 @@ public class CardsTests
     [Fact]
     public void BigCardsTakeTheirTextsFromTheCompany()
     {
-        new Game();
+        var game = new Game();
+        SceneManager.LoadScene("Menu");
+        game.Run("wait 1");
         Assert.Equal(52, BigCardManager.bigCardsList.Count);
         CardText two = BigCardManager.Instance.GetCard(SuitType.Club, CardType.Two).gameObject.GetComponent<CardText>();
         Assert.Equal("Estratégia", two.suitTitle.text);

@@ -20,7 +20,6 @@ public class Game
     {
         Simulation.Reset();
         AmazonDynamoDBClient.ResetTables();
-        BigCardManager.bigCardsList.Clear();
         AIBehaviour.behaviourList.Clear();
         UnityEngine.Random.InitState(seed);
         Console.SetOut(console);

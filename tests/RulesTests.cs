@@ -16,6 +16,14 @@ public class RulesTests
         return new Player { isAI = true, Hand = hand.ToList(), container = new GameObject("Seat") };
     }
 
+    /// <summary>
+    /// Cards as "Ah 10s" without the 10: values 2-9, T, J, Q, K, A; suits h, d, c, s.
+    /// </summary>
+    static Card[] Cards(string text)
+    {
+        return text.Split(' ').Select(c => C((CardType)"23456789TJQKA".IndexOf(c[0]), (SuitType)"hdcs".IndexOf(c[1]))).ToArray();
+    }
+
     static WinnerInfo Showdown(List<Player> players, params Card[] table)
     {
         Simulation.Reset();
@@ -48,6 +56,28 @@ public class RulesTests
         info = Showdown(new List<Player> { straight, Seat(C(CardType.Four, SuitType.Club), C(CardType.Four, SuitType.Spade)) }, table);
         Assert.Same(straight, info.winner);
         Assert.Equal("Sequência", info.wonBy);
+    }
+
+    [Fact]
+    public void StrongHandsAreFoundAndRankedByTheirHighestCards()
+    {
+        // first hand, second hand, table, the winner's seat and how it won
+        var cases = new[]
+        {
+            ("As 2d", "6c 2h", "3c 4d 5s Kh 9h", 1, "Sequência"),
+            ("3h 7h", "Ks Kd", "2h 5h 9h Jh Kc", 0, "Flush"),
+            ("3h Ah", "Kh Qh", "2h 7h 9h Jc 4s", 0, "Flush"),
+            ("8s 9s", "As Qs", "5s 6s 7s Kd 2c", 0, "Straigh Flush"),
+            ("5d 9s", "7d 7h", "9c 9d 5s 5h 7c", 0, "Full House"),
+            ("2d Js", "9d 4h", "3c 3d 8s 8h 2c", 0, "Highest Card"),
+        };
+        foreach (var (first, second, tableCards, winner, wonBy) in cases)
+        {
+            var players = new List<Player> { Seat(Cards(first)), Seat(Cards(second)) };
+            WinnerInfo info = Showdown(players, Cards(tableCards));
+            Assert.True(players[winner] == info.winner, first + " / " + second + " on " + tableCards);
+            Assert.Equal(wonBy, info.wonBy);
+        }
     }
 
     [Fact]

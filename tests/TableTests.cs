@@ -74,6 +74,37 @@ public class TableTests
     }
 
     [Fact]
+    public void AnotherMoveFromTheBetOverlayIsTakenOnce()
+    {
+        var game = new Game();
+        game.Run("click Jogar");
+        WaitForPersonsTurn(game);
+        game.Run("click Apostar", "wait 0.1", "click Pagar", "wait 0.5");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Log, "Process: Pay"));
+        Assert.False(Game.Active("ApostaOverlay"));
+        Assert.False(Game.Active("SuaVez"));
+    }
+
+    [Fact]
+    public void AnAIRaisesAtMostAllItsMoney()
+    {
+        var game = new Game();
+        game.Run("click Jogar");
+        for (int i = 0; i < 100 && !(Game.Active("Aposta3") && Game.Text("Aposta3") == "10"); i++)
+            game.Run("wait 0.1");
+        var players = Gameplay.Instance.playerList;
+        Player bot = players[0];
+        Gameplay.Instance.flowController.Fold(players[3]);
+        Gameplay.Instance.flowController.Fold(players[4]);
+        bot.behaviour = AIType.Passive;
+        bot.Hand[0].Value = Gameplay.Instance.tableCards[0].Value;
+        bot.Money = 5;
+        game.Run("wait 4");
+        Assert.Equal(0, bot.Money);
+        Assert.Equal(5, BetController.Instance.betsDict[bot]);
+    }
+
+    [Fact]
     public void FourFoldsEndTheHandOnceAndPayTheLastSeat()
     {
         var game = new Game();
