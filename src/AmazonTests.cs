@@ -18,9 +18,13 @@ public class AmazonTests : MonoBehaviour
 
         var client = new AmazonDynamoDBClient("YOUR_AWS_ACCESS_KEY_ID", "YOUR_AWS_SECRET_ACCESS_KEY", Amazon.RegionEndpoint.SAEast1);
         
-        // Logs the Companies table's item count when the request completes.
+        // Logs the Companies table's item count when the request completes, or its failure.
         client.DescribeTableAsync("Companies", delegate (AmazonServiceResult<DescribeTableRequest, DescribeTableResponse> x) {
 
+            if (x.Exception != null) {
+                Debug.Log(x.Exception);
+                return;
+            }
             Debug.Log(x.Response.Table.ItemCount);
         });
 
@@ -30,6 +34,9 @@ public class AmazonTests : MonoBehaviour
         context.LoadAsync<Company>(0, delegate (AmazonDynamoDBResult<Company> x) {
 
             Debug.Log(x.Exception);
+            // A failed load or a missing item leaves Result null.
+            if (x.Result == null)
+                return;
             Debug.Log(x.Result.CardText);
             for (int i = 0; i < x.Result.CardText.Count; i++)
             {

@@ -52,7 +52,7 @@ public class BadgeScreen : MonoBehaviour
             badge_AnyNaipes.sprite = badges[1].Sprite;
         }
 
-        if (DatabaseManager.CurrentUser.ReceivedLikes >= 255) {
+        if (DatabaseManager.CurrentUser.ReceivedLikes >= MinLikes) {
             badges[2].completed = true;
             badge_Likes.sprite = badges[2].Sprite;
         }

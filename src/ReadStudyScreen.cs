@@ -88,11 +88,14 @@ public class ReadStudyScreen : MonoBehaviour {
 
             GameObject card = objs[counter];
             CreateAndSet(card, w.texture, data["Chips"], data["Name"], data["URL"], data["Name"]);
+            w.Dispose();
             card.GetComponent<DOTCanvasGroupAlpha>().Play();
             
             counter++;
         }
 
+        // With no study items no download hid the modal.
+        OverlayController.Instance.HideLoadModal();
         finishedLoading = true;
         
     }

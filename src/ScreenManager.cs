@@ -43,6 +43,8 @@ public class ScreenManager : MonoBehaviour {
 
     private List<Screens> disabledScreens;
 
+    private Screens gameAfterUnload = Screens.None;
+
     /// <summary>
     /// CardSwipe shares the voting screen object, and Jogar shares the suit-cards object.
     /// </summary>
@@ -92,8 +94,9 @@ public class ScreenManager : MonoBehaviour {
 
     /// <summary>
     /// Treinar bypasses both "soon" checks. Leaving a game fades to UnloadGame, which sets
-    /// currentScreen to None, and then also requests the normal fade to the target. Entering a game
-    /// records it as currentScreen and fades only to LoadGame.
+    /// currentScreen to None, and then also requests the normal fade to the target, or, for another
+    /// game, enters it once unloaded. Entering a game records it as currentScreen and fades only to
+    /// LoadGame.
     /// </summary>
     public void GoToScreen(Screens screenToLoad, ScreenTransitionData data = null) {
         sidePanelController.ForceHideSideMenu();
@@ -109,6 +112,10 @@ public class ScreenManager : MonoBehaviour {
 
         if (currentScreen == Screens.Jogar || currentScreen == Screens.Treinar) {
             overlayController.FadeIn(UnloadGame);
+            if (screenToLoad == Screens.Jogar || screenToLoad == Screens.Treinar) {
+                gameAfterUnload = screenToLoad;
+                return;
+            }
         } else {
             currentScreen = screenToLoad;
             if (screenToLoad == Screens.Jogar || screenToLoad == Screens.Treinar) {
@@ -184,6 +191,10 @@ public class ScreenManager : MonoBehaviour {
 
         currentScreen = Screens.None;
         overlayController.FadeOut();
+        if (gameAfterUnload != Screens.None) {
+            GoToScreen(gameAfterUnload);
+            gameAfterUnload = Screens.None;
+        }
     }
 }
 

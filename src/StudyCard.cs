@@ -12,10 +12,13 @@ public class StudyCard : MonoBehaviour {
 
 	public void SetImageAndValue(Texture2D tex, string chipVal, string matName, string urlpath, string title)
 	{
-		// Cuts a fixed 230x280 pixel region from the texture's bottom-left corner at 100 pixels
-		// per unit. Sprite.Create throws if the texture is smaller than that.
-		Sprite sprite = Sprite.Create(tex, new Rect(0, 0, 230, 280), Vector2.zero, 100);
-		image.sprite = sprite;
+		// Cuts up to 230x280 pixels from the texture's bottom-left corner at 100 pixels per unit;
+		// a failed download leaves the image as it was.
+		if (tex != null)
+		{
+			Sprite sprite = Sprite.Create(tex, new Rect(0, 0, Mathf.Min(230, tex.width), Mathf.Min(280, tex.height)), Vector2.zero, 100);
+			image.sprite = sprite;
+		}
 		chipValue.text = chipVal;
 		this.url = urlpath;
 		this.matName = matName;

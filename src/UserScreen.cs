@@ -192,8 +192,8 @@ public class UserScreen : MonoBehaviour, IScreen
         likes.Play(u.ReceivedLikes);
 
         int allStudies = DatabaseManager.CurrentCompany.ReadStudy.Count + DatabaseManager.CurrentCompany.VideoStudy.Count;
-        // If the company has no study items, the divisor is 0 and the result is infinity or NaN.
-        float studyPercentage = (float)DatabaseManager.CurrentUser.StudyContent.Count / allStudies;
+        // A company with no study items gives 0.
+        float studyPercentage = allStudies == 0 ? 0 : (float)DatabaseManager.CurrentUser.StudyContent.Count / allStudies;
 
         studyContent.Play(studyPercentage);
 

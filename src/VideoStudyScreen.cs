@@ -87,10 +87,13 @@ public class VideoStudyScreen : MonoBehaviour
 
             GameObject c = objs[counter];
             CreateAndSet(c, www.texture, item["Chips"], item["Name"], item["URL"], item["Name"]);
+            www.Dispose();
             c.GetComponent<DOTCanvasGroupAlpha>().Play();
             counter++;
         }
 
+        // With no study items no download hid the modal.
+        OverlayController.Instance.HideLoadModal();
         finishedLoading = true;
     }
 

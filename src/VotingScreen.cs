@@ -66,6 +66,8 @@ public class VotingScreen : BaseScreen
     public int leftIndex;
     public int rightIndex;
 
+    private GameObject proxyRoutines;
+
     private void Awake()
     {
         // Must keep this order; PositionCards reads transformList[0][0] as the anchor.
@@ -152,8 +154,8 @@ public class VotingScreen : BaseScreen
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player1Button, Vector2.zero, Camera.main ,out originalPoint);
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player1Button, Input.mousePosition, Camera.main, out cardPos);
         // Turns the tap point into a card index, 400 units per card, measured from the button's
-        // screen origin.
-        int index = (int)(((-originalPoint.x) + cardPos.x) / 400f);
+        // left edge, inset from the screen's by offsetMin.
+        int index = (int)(((-originalPoint.x) + cardPos.x - player1Button.offsetMin.x) / 400f);
         Debug.LogError(((-originalPoint.x) + cardPos.x) / 400f);
         // This screen deactivates itself while the swipe screen is showing.
         gameObject.SetActive(false);
@@ -172,7 +174,7 @@ public class VotingScreen : BaseScreen
         Vector2 cardPos = new Vector2();
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player2Button, Vector2.zero, Camera.main, out originalPoint);
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player2Button, Input.mousePosition, Camera.main, out cardPos);
-        int index = (int)(((-originalPoint.x) + cardPos.x) / 400f);
+        int index = (int)(((-originalPoint.x) + cardPos.x - player2Button.offsetMin.x) / 400f);
         Debug.LogError(((-originalPoint.x) + cardPos.x) / 400f);
         gameObject.SetActive(false);
         swipeScreen.SelectCard(index);
@@ -261,8 +263,9 @@ public class VotingScreen : BaseScreen
         }
 
         // Scripted votes run on a separate object, so they go on while this screen is inactive
-        // during zoom.
-        GameObject proxyRoutines = new GameObject("ProxyRoutineObject") ;
+        // during zoom; the last round's object goes.
+        Destroy(proxyRoutines);
+        proxyRoutines = new GameObject("ProxyRoutineObject") ;
         DummyScript ds = proxyRoutines.AddComponent<DummyScript>();
         ds.StartCoroutine(FakeVote());
     }

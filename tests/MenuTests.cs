@@ -36,6 +36,12 @@ public class MenuTests
         Assert.False(SceneManager.GetSceneByName("Main").isLoaded);
         Assert.Equal(Screens.None, ScreenManager.Instance.currentScreen);
         Assert.True(Game.Active("MenuScreen"));
+
+        game.Run("click Jogar", "wait 5", "click Treinar", "wait 2");
+        Assert.False(SceneManager.GetSceneByName("Main").isLoaded);
+        Assert.True(SceneManager.GetSceneByName("Training").isLoaded);
+        Assert.Equal(Screens.Treinar, ScreenManager.Instance.currentScreen);
+        Assert.True(Game.Active("MenuScreen"));
     }
 
     [Fact]

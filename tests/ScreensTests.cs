@@ -52,6 +52,31 @@ public class ScreensTests
     }
 
     [Fact]
+    public void StudyScreensFinishLoadingWithoutItemsOrThumbnails()
+    {
+        var game = new Game();
+        DatabaseManager.CurrentCompany.ReadStudy.Clear();
+        DatabaseManager.CurrentCompany.VideoStudy.Clear();
+        game.Run("click MaterialEstudo", "wait 1", "click Leitura", "wait 1");
+        Assert.False(Game.Active("LoadModal"));
+        game.Run("click Hamburger", "wait 1", "click MenuEstudo", "wait 1", "click Video", "wait 1");
+        Assert.False(Game.Active("LoadModal"));
+
+        game = new Game();
+        string small = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllBytes(small, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 8, 0, 0, 0, 8 });
+        DatabaseManager.CurrentCompany.VideoStudy[0]["ThumbURL"] = "data/nenhuma.png";
+        DatabaseManager.CurrentCompany.VideoStudy[1]["ThumbURL"] = small;
+        game.Run("click MaterialEstudo", "wait 1", "click Video", "wait 1");
+        Assert.False(Game.Active("LoadModal"));
+        StudyCard[] cards = Object.FindObjectsOfType<StudyCard>();
+        Assert.Equal(DatabaseManager.CurrentCompany.VideoStudy.Select(v => v["Name"]), cards.Select(c => c.title.text));
+        Assert.Equal(8, cards[1].image.sprite.rect.width);
+        Assert.True(Object.FindObjectOfType<VideoStudyScreen>().finishedLoading);
+        System.IO.File.Delete(small);
+    }
+
+    [Fact]
     public void StudyTimeCountsOnlyWhileTheScreenIsOpen()
     {
         var game = new Game();

@@ -49,6 +49,30 @@ public class VoteTests
     }
 
     [Fact]
+    public void ZoomOpensTheTappedCardOfAShortHand()
+    {
+        var game = new Game();
+        Gameplay.P1Rank = new Rank();
+        Gameplay.P2Rank = new Rank();
+        ScreenManager.Instance.GoToScreen(Screens.Voting, new VotingTransitionData
+        {
+            winnerCards = { new Card(CardType.Two, SuitType.Club), new Card(CardType.Three, SuitType.Club), new Card(CardType.Four, SuitType.Club) },
+            runnerCards = { new Card(CardType.Ace, SuitType.Spade), new Card(CardType.King, SuitType.Spade) }
+        });
+        game.Run("wait 1");
+        VotingScreen voting = UnityEngine.Object.FindObjectOfType<VotingScreen>();
+
+        // The hands are centred, 400 to a card, on a row that starts at the screen's left edge.
+        UnityEngine.Input.mousePosition = new UnityEngine.Vector3(600, 0);
+        voting.ZoomInCardsP1();
+        Assert.Equal("Mercado - 2 Paus", Game.Text("CardTitle"));
+        game.Run("click Voltar", "click SelecionarP2");
+        UnityEngine.Input.mousePosition = new UnityEngine.Vector3(800, 0);
+        voting.ZoomInCardsP2();
+        Assert.Equal("Packing - A Espadas", Game.Text("CardTitle"));
+    }
+
+    [Fact]
     public void TheVoteShowsTheTablesChallenge()
     {
         var game = new Game(12);

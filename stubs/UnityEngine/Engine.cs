@@ -179,7 +179,7 @@ namespace UnityEngine
     /// Reads an http(s) address over HTTP; any other address is a file path relative to the
     /// program's folder. The read finishes before the constructor returns.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public bool isDone { get; private set; }
         public string error { get; private set; }
@@ -206,6 +206,11 @@ namespace UnityEngine
                 error = e.Message;
             }
             isDone = true;
+        }
+
+        // Holds no native request to release.
+        public void Dispose()
+        {
         }
     }
 }
