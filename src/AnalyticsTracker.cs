@@ -24,14 +24,14 @@ public static class AnalyticsTracker
     {
         mixpanel.Value v = new mixpanel.Value();
         // A null entry value throws here, because ToString is called on it.
-        v[entry.Key.ToString()] = (mixpanel.detail.Value) entry.Value.ToString();
+        v[entry.Key] = entry.Value.ToString();
         mixpanel.Mixpanel.people.Set(v);
     }
 
     public static void RegisterUserInfo(string key, object value)
     {
         mixpanel.Value v = new mixpanel.Value();
-        v[key] = (mixpanel.detail.Value)value.ToString() ;
+        v[key] = value.ToString();
         mixpanel.Mixpanel.people.Set(v);
     }
 
@@ -42,14 +42,14 @@ public static class AnalyticsTracker
     public static void RegisterUserInfoOnce(KeyValuePair<string, object> entry)
     {
         mixpanel.Value v = new mixpanel.Value();
-        v[entry.Key.ToString()] = (mixpanel.detail.Value)entry.Value.ToString();
+        v[entry.Key] = entry.Value.ToString();
         mixpanel.Mixpanel.people.SetOnce(v);
     }
 
     public static void RegisterUserInfoOnce(string key, object value)
     {
         mixpanel.Value v = new mixpanel.Value();
-        v[key] = (mixpanel.detail.Value)value.ToString();
+        v[key] = value.ToString();
         mixpanel.Mixpanel.people.SetOnce(v);
     }
 
@@ -60,7 +60,7 @@ public static class AnalyticsTracker
     {
         mixpanel.Value v = new mixpanel.Value();
         foreach (KeyValuePair<string, object> entry in hash) {
-            v[entry.Key.ToString()] = (mixpanel.detail.Value)entry.Value.ToString();
+            v[entry.Key] = entry.Value.ToString();
         }
 
         mixpanel.Mixpanel.Track(eventName, v);
@@ -69,7 +69,7 @@ public static class AnalyticsTracker
     public static void TrackEvent(string eventName, KeyValuePair<string, object> pair)
     {
         mixpanel.Value v = new mixpanel.Value();
-        v[pair.Key.ToString()] = (mixpanel.detail.Value)pair.Value.ToString();
+        v[pair.Key] = pair.Value.ToString();
         mixpanel.Mixpanel.Track(eventName, v);
     }
 
@@ -88,7 +88,7 @@ public static class AnalyticsTracker
     public static void TrackRevenue(double amount, KeyValuePair<string, object> pair)
     {
         mixpanel.Value v = new mixpanel.Value();
-        v[pair.Key.ToString()] = (mixpanel.detail.Value)pair.Value.ToString();
+        v[pair.Key] = pair.Value.ToString();
         mixpanel.Mixpanel.people.TrackCharge(amount, v);
     }
 }

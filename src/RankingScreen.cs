@@ -73,7 +73,7 @@ public class RankingScreen : MonoBehaviour {
         foreach (User u in sorted.Take(number_players)) {
             // A skipped user does not use up a rank number, so shown ranks stay consecutive.
             if (u.Money == 0) continue;
-            GameObject newRank = Instantiate(rankLinePrefab) as GameObject;
+            GameObject newRank = Instantiate(rankLinePrefab);
             newRank.transform.SetParent(container.transform);
             newRank.transform.localScale = Vector3.one;
             // A new row is parented and then given unit scale and zero position so that the layout
@@ -95,7 +95,7 @@ public class RankingScreen : MonoBehaviour {
         rank = 1;
         foreach (User u in sorted2.Take(number_players)) {
             if (u.ReceivedLikes == 0) continue;
-            GameObject newRank = Instantiate(rankLinePrefab) as GameObject;
+            GameObject newRank = Instantiate(rankLinePrefab);
             newRank.transform.SetParent(likesContainer.transform);
             newRank.transform.localScale = Vector3.one;
             newRank.GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;
@@ -115,7 +115,7 @@ public class RankingScreen : MonoBehaviour {
         rank = 1;
         foreach (User u in sorted3.Take(number_players)) {
             if (u.GamesWon == 0) continue;
-            GameObject newRank = Instantiate(rankLinePrefab) as GameObject;
+            GameObject newRank = Instantiate(rankLinePrefab);
             newRank.transform.SetParent(solucoesContainer.transform);
             newRank.transform.localScale = Vector3.one;
             newRank.GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;

@@ -573,7 +573,7 @@ public class WinVerifier : MonoBehaviour
         List<Card> combinedCards = new List<Card>(player.Hand);
         combinedCards.AddRange(table);
 
-        combinedCards = combinedCards.OrderBy(x => (int)x.Value).ToList();
+        combinedCards = combinedCards.OrderBy(x => x.Value).ToList();
         List<Card>aceCheck = new List<Card>();
 		if (combinedCards [combinedCards.Count - 1].Value == CardType.Ace) {
 			for (int i = 0; i < combinedCards.Count; i++) {
