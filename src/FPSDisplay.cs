@@ -29,6 +29,6 @@ public class FPSdisplay: MonoBehaviour
 
     private void OnGUI()
     {
-        GUI.Label(new Rect(10, 10, 100, 20), string.Empty + fps);
+        GUI.Label(new Rect(10, 10, 100, 20), fps.ToString());
     }
 }

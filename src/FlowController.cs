@@ -87,7 +87,7 @@ public class FlowController : MonoBehaviour
         {
             // With four or more folded players the betting stops; this assumes a five-seat table,
             // where one player remains.
-            if (currentPlaying.Select(x => x).Where(x => x.folded == true).Count() >= 4)
+            if (currentPlaying.Count(x => x.folded) >= 4)
             {
                 break;
             }
@@ -155,13 +155,13 @@ public class FlowController : MonoBehaviour
                     // in the same frame.
                     if (timedOut)
                     {
-                        UnityEngine.Debug.Log(player.container.name + " TimedOut");
+                        Debug.Log(player.container.name + " TimedOut");
                         waitForPlayer = false;
                         TimedOut(player);
                     }
                     else if (playerAction.result != MoveType.None)
                     {
-                        UnityEngine.Debug.Log(player.container.name + " " + playerAction.result);
+                        Debug.Log(player.container.name + " " + playerAction.result);
                         if (playerAction.result == MoveType.Bet)
                         {
                             betController.PrepareToBet(player);
@@ -198,7 +198,7 @@ public class FlowController : MonoBehaviour
                                 // player.
                                 if (timedOut)
                                 {
-                                    UnityEngine.Debug.Log("Timeout from inside betting");
+                                    Debug.Log("Timeout from inside betting");
                                     GameOverlayController.Instance.ToggleBetOverlay(false);
                                     waitForBet = false;
                                 }
@@ -301,7 +301,7 @@ public class FlowController : MonoBehaviour
             if (player.PredeterminedActions[i] > 0)
             {
                 player.alreadyBetThisTurn = true;
-                UnityEngine.Debug.Log("Betting");
+                Debug.Log("Betting");
                 betController.SetupPlayer(player);
                 betController.PrepareToBet(player);
                 int toBet = player.PredeterminedActions[i];
@@ -363,7 +363,7 @@ public class FlowController : MonoBehaviour
             }
 
             player.alreadyBetThisTurn = true;
-            UnityEngine.Debug.Log("Betting");
+            Debug.Log("Betting");
             betController.SetupPlayer(player);
             betController.PrepareToBet(player);
             // The raise is what is owed plus a random multiple of the minimum bet, at most all its
@@ -404,7 +404,7 @@ public class FlowController : MonoBehaviour
                 }
                 yield break;
             }
-            UnityEngine.Debug.Log("Paying");
+            Debug.Log("Paying");
             betController.SetupPlayer(player);
             betController.PrepareToBet(player);
             var toBet = betController.HowMuchHasToPay(player);
@@ -536,7 +536,7 @@ public class FlowController : MonoBehaviour
     private IEnumerator FinishPhase(List<Player> playerList)
     {
         // ProcessWinner can also be called from Fold in the same hand; the hand ends here either way.
-        if (currentPlaying.Select(x => x).Where(x => x.folded == true).Count() >= 4)
+        if (currentPlaying.Count(x => x.folded) >= 4)
         {
             Gameplay.Instance.ProcessWinner();
             yield break;
@@ -546,12 +546,12 @@ public class FlowController : MonoBehaviour
         if (!betController.CanEndTurn())
         {
             yield return new WaitForSeconds(1);
-            UnityEngine.Debug.Log("Replay Last Phase:" + GlobalConfigs.CurrentPhase);
+            Debug.Log("Replay Last Phase:" + GlobalConfigs.CurrentPhase);
             PlayRound(playerList);
             yield break;
         }
 
-        UnityEngine.Debug.Log("Finishing Phase: " + GlobalConfigs.CurrentPhase);
+        Debug.Log("Finishing Phase: " + GlobalConfigs.CurrentPhase);
 
         // The river is the last phase; it closes betting and raises the river-finished event
         // instead of advancing.
@@ -583,7 +583,7 @@ public class FlowController : MonoBehaviour
         {
             case MoveType.Fold:
                 {
-                    UnityEngine.Debug.Log("Should fold");
+                    Debug.Log("Should fold");
                     Fold(player);
                     break;
                 }

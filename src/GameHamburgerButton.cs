@@ -7,7 +7,7 @@ public class GameHamburgerButton : MonoBehaviour
         // Guards against the menu panel not existing yet in the scene.
         if (SidePanelController.Instance == null)
         {
-            UnityEngine.Debug.LogWarning("Something Wrong");
+            Debug.LogWarning("Something Wrong");
             return;
         }
         SidePanelController.Instance.ToggleSideMenu();

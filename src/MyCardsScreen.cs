@@ -194,8 +194,7 @@ public class MyCardsScreen : BaseScreen, IScreen {
 
     // public method for selecting a card
     public void SelectCard(SuitType suit, CardType cardType) {
-        CardType type = cardType;      
-        GameObject obj = BigCardManager.Instance.GetCard(suit, type).gameObject;
+        GameObject obj = BigCardManager.Instance.GetCard(suit, cardType).gameObject;
 
         List<GameObject> cards = new List<GameObject>();
         cards.Add(obj);

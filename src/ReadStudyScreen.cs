@@ -61,7 +61,7 @@ public class ReadStudyScreen : MonoBehaviour {
             card.transform.SetParent(parentObj);
             card.transform.localScale = Vector3.one * ratio;
             card.transform.localPosition = new Vector3(0, -2, 0);            
-            objs.Add(card.gameObject);
+            objs.Add(card);
         }
 
         invisible = Instantiate(invisibleCard);

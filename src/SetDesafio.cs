@@ -15,7 +15,7 @@ public class SetDesafio : MonoBehaviour
         var qq = DatabaseManager.CurrentCompany.Questions;
         // Range's int max is exclusive, so any question can be picked; an empty list makes the
         // index read throw.
-        LastUsedDesafio = UnityEngine.Random.Range(0, qq.Count);
+        LastUsedDesafio = Random.Range(0, qq.Count);
         desafioText.text = qq[LastUsedDesafio];
 	}
 }

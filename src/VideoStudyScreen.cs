@@ -63,7 +63,7 @@ public class VideoStudyScreen : MonoBehaviour
             c.transform.SetParent(parentObj);
             c.transform.localScale = Vector3.one * (ratio);
             c.transform.localPosition = new Vector3(0, -2);
-            objs.Add(c.gameObject);
+            objs.Add(c);
         }
 
         vi = Instantiate(invisibleCard);

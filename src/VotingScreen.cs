@@ -149,8 +149,8 @@ public class VotingScreen : BaseScreen
         }
         swipeScreen.gameObject.SetActive(true);
         swipeScreen.ReceiveCards(player1Cards, gameObject, true);
-        Vector2 originalPoint = new Vector2();
-        Vector2 cardPos = new Vector2();
+        Vector2 originalPoint;
+        Vector2 cardPos;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player1Button, Vector2.zero, Camera.main ,out originalPoint);
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player1Button, Input.mousePosition, Camera.main, out cardPos);
         // Turns the tap point into a card index, 400 units per card, measured from the button's
@@ -170,8 +170,8 @@ public class VotingScreen : BaseScreen
         }
         swipeScreen.gameObject.SetActive(true);
         swipeScreen.ReceiveCards(player2Cards, gameObject, true);
-        Vector2 originalPoint = new Vector2();
-        Vector2 cardPos = new Vector2();
+        Vector2 originalPoint;
+        Vector2 cardPos;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player2Button, Vector2.zero, Camera.main, out originalPoint);
         RectTransformUtility.ScreenPointToLocalPointInRectangle(player2Button, Input.mousePosition, Camera.main, out cardPos);
         int index = (int)(((-originalPoint.x) + cardPos.x - player2Button.offsetMin.x) / 400f);

@@ -114,8 +114,7 @@ public class WinVerifier : MonoBehaviour
             if (player.bestHand.Count == 0)
             {
                 cardList.Sort((a, b) => b.Value.CompareTo(a.Value));
-                var top5 = cardList.Take(5);
-                player.bestHand.Add(top5.First());
+                player.bestHand.Add(cardList.First());
                 player.handData.Add(new HandData(HandType.HighCard, player.bestHand));
 
             }
@@ -461,8 +460,7 @@ public class WinVerifier : MonoBehaviour
         // Procurar por uma trinca ou dois pares
         //
         //Procura três repetidos
-        List<Card> trips;
-        trips = new List<Card>();
+        List<Card> trips = new List<Card>();
 
         // Only groups of exactly 3 count as trips, and the highest such group is used.
         for (int i = 0; i < repeatedCardsGroups.Count; i++)
@@ -475,8 +473,7 @@ public class WinVerifier : MonoBehaviour
             }
         }
         //Procura fulll house
-        List<Card> fullHouse;
-        fullHouse = new List<Card>();
+        List<Card> fullHouse = new List<Card>();
 
         // The highest remaining pair, or two cards of a second triple, complete the full house.
         for (int i = 0; i < repeatedCardsGroups.Count; i++)

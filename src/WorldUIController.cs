@@ -44,7 +44,7 @@ public class WorldUIController : MonoBehaviour
 
     public void StopTimeSlider( Player player )
     {
-        List<Tween> tweenList = null;
+        List<Tween> tweenList;
 
         if ( tweenDict.TryGetValue ( player, out tweenList ) )
         {
