@@ -49,12 +49,12 @@ public class BigCardManager : MonoBehaviour
         }
 
         // Each suit's 13 cards share one y level: -15, -25, -35, then -45.
-        int currentzOffset = -5;
+        int currentYOffset = -5;
         for (int i = 0; i < bigCardsList.Count; i++)
         {
             if (i % 13 == 0)
             {
-                currentzOffset += -10;
+                currentYOffset += -10;
             }
 
             var card = bigCardsList[i];
@@ -66,7 +66,7 @@ public class BigCardManager : MonoBehaviour
         
             //Reposition card object
             Vector3 pos = card.gameObject.transform.position;
-            pos.y = currentzOffset;
+            pos.y = currentYOffset;
             pos.x = pos.x + 50;
             card.gameObject.transform.position = pos;
             card.gameObject.transform.parent = cardHolder.transform;

@@ -172,8 +172,8 @@ public class CardManipulator : MonoBehaviour
         {
             HideCardImmediately(tableCards[i]);
             tableCards[i].gameObject.transform.position = cardOrigin.position;
-            Vector3 page = tableCardPositions[i].transform.position;
-            tableCards[i].gameObject.transform.DOMove(page, 0.2f);
+            Vector3 flop = tableCardPositions[i].transform.position;
+            tableCards[i].gameObject.transform.DOMove(flop, 0.2f);
             // DOBlendableScaleBy adds to the current scale, so placing the same card again grows
             // it further.
             tableCards[i].gameObject.transform.DOBlendableScaleBy(new Vector3(.15f, .15f, .15f), .2f);

@@ -15,7 +15,7 @@ public class DOTFadeUIText : MonoBehaviour
     {
         // DOTween treats -1 loops as infinite and 0 as a single play, so the loop flag maps to one
         // of these.
-        int isLoops = loop ? -1 : 0;
+        int loops = loop ? -1 : 0;
 
         DOTween.To(
             () => target.color,
@@ -23,7 +23,7 @@ public class DOTFadeUIText : MonoBehaviour
             to, // final value
             duration // time
         )
-            .SetLoops(isLoops, loopType)
+            .SetLoops(loops, loopType)
             .SetEase(easeType);
     }
 }

@@ -83,9 +83,9 @@ public class ScreenManager : MonoBehaviour {
         // transition.
         foreach (KeyValuePair<Screens, GameObject> screen in screenDict) {
             if (screen.Value.activeInHierarchy) {
-                IScreen rigger = screen.Value.GetComponent<IScreen>();
-                if (rigger != null) {
-                    rigger.OnScreenEnabled();
+                IScreen enabledScreen = screen.Value.GetComponent<IScreen>();
+                if (enabledScreen != null) {
+                    enabledScreen.OnScreenEnabled();
                 }
             }
         }
@@ -146,9 +146,9 @@ public class ScreenManager : MonoBehaviour {
             baseScreen.ReceiveData(data);
         }
 
-        IScreen rigger = screenToActivate.GetComponent<IScreen>();
-        if (rigger != null) {
-            rigger.OnScreenEnabled();
+        IScreen enabledScreen = screenToActivate.GetComponent<IScreen>();
+        if (enabledScreen != null) {
+            enabledScreen.OnScreenEnabled();
         }
         overlayController.FadeOut();
     }
@@ -160,12 +160,12 @@ public class ScreenManager : MonoBehaviour {
     IEnumerator InternalLoadGame() {
 
         // Scene names must match the build settings.
-        string ScreenToLoad = "Main";
+        string sceneName = "Main";
 
         if (currentScreen == Screens.Treinar) {
-            ScreenToLoad = "Training";
+            sceneName = "Training";
         }
-        yield return SceneManager.LoadSceneAsync(ScreenToLoad, LoadSceneMode.Additive);
+        yield return SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
         overlayController.FadeOut();
     }
 
@@ -177,16 +177,16 @@ public class ScreenManager : MonoBehaviour {
 
     IEnumerator InternalUnloadGame() {
 
-        string ScreenToLoad = "Main";
+        string sceneName = "Main";
         if (currentScreen == Screens.Treinar) {
             Debug.LogWarning("Training");
-            ScreenToLoad = "Training";
+            sceneName = "Training";
         }
 
         // The unload runs only if the scene is loaded, so a repeated leave does not fail. The
         // fade-out still happens either way.
-        if (SceneManager.GetSceneByName(ScreenToLoad).isLoaded) {
-            yield return SceneManager.UnloadSceneAsync(ScreenToLoad);
+        if (SceneManager.GetSceneByName(sceneName).isLoaded) {
+            yield return SceneManager.UnloadSceneAsync(sceneName);
         }
 
         currentScreen = Screens.None;

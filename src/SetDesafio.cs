@@ -12,10 +12,10 @@ public class SetDesafio : MonoBehaviour
     void Start ()
     {
         if (DatabaseManager.CurrentCompany == null) return;
-        var qq = DatabaseManager.CurrentCompany.Questions;
+        var questions = DatabaseManager.CurrentCompany.Questions;
         // Range's int max is exclusive, so any question can be picked; an empty list makes the
         // index read throw.
-        LastUsedDesafio = Random.Range(0, qq.Count);
-        desafioText.text = qq[LastUsedDesafio];
+        LastUsedDesafio = Random.Range(0, questions.Count);
+        desafioText.text = questions[LastUsedDesafio];
 	}
 }

@@ -52,10 +52,10 @@ public class VideoStudyScreen : MonoBehaviour
         Debug.Log(ratio);
         // Invisible cards at both ends pad the scroll so the first and last real cards can be
         // reached.
-        GameObject vi = Instantiate(invisibleCard);
-        vi.transform.SetParent(parentObj);
-        vi.transform.localScale = Vector3.one * (ratio);
-        vi.transform.localPosition = new Vector3(0, -2);
+        GameObject invisible = Instantiate(invisibleCard);
+        invisible.transform.SetParent(parentObj);
+        invisible.transform.localScale = Vector3.one * (ratio);
+        invisible.transform.localPosition = new Vector3(0, -2);
         // Every card is created before any download, so objs lines up with VideoStudy by index.
         foreach (var item in DatabaseManager.CurrentCompany.VideoStudy)
         {
@@ -66,10 +66,10 @@ public class VideoStudyScreen : MonoBehaviour
             objs.Add(c);
         }
 
-        vi = Instantiate(invisibleCard);
-        vi.transform.SetParent(parentObj);
-        vi.transform.localScale = Vector3.one * (ratio);
-        vi.transform.localPosition = new Vector3(0, -2);
+        invisible = Instantiate(invisibleCard);
+        invisible.transform.SetParent(parentObj);
+        invisible.transform.localScale = Vector3.one * (ratio);
+        invisible.transform.localPosition = new Vector3(0, -2);
 
         int counter = 0;
         foreach (var item in DatabaseManager.CurrentCompany.VideoStudy)

@@ -122,8 +122,8 @@ public class WinVerifier : MonoBehaviour
             {
 
                 var distinctCards = player.handData[0].cards.Distinct();
-                List<Card> testBestHand = cardList.FindAll(x => !distinctCards.Contains(x));
-                player.handData.Add(new HandData(HandType.HighCard, testBestHand));
+                List<Card> remainingCards = cardList.FindAll(x => !distinctCards.Contains(x));
+                player.handData.Add(new HandData(HandType.HighCard, remainingCards));
             }
         }
 
@@ -296,22 +296,22 @@ public class WinVerifier : MonoBehaviour
             wonHow = Mathf.Clamp(amount, 0, 2).ToString() + " " + victoryPluralReasonDict[winnerPlayer.handData[0].handType];
         }
 
-        // cond stays true only when no bestHand card is one of the winner's own hole cards. In
-        // that case bestHand is replaced by the higher hole card.
-        bool cond = true;
+        // When no bestHand card is one of the winner's own hole cards, bestHand is replaced by the
+        // higher hole card.
+        bool noHoleCardInBestHand = true;
         for (int i = 0; i < winnerPlayer.bestHand.Count; i++)
         {
             for (int j = 0; j < winnerPlayer.Hand.Count; j++)
             {
                 if (winnerPlayer.bestHand[i] == winnerPlayer.Hand[j])
                 {
-                    cond = false;
+                    noHoleCardInBestHand = false;
                     break;
                 }
             }
         }
       
-        if (topHandType == HandType.HighCard || cond)
+        if (topHandType == HandType.HighCard || noHoleCardInBestHand)
         {
             winnerPlayer.bestHand.Clear();
 
@@ -323,20 +323,20 @@ public class WinVerifier : MonoBehaviour
         }
 
         // Same rule as for the winner, applied to the runner-up.
-        cond = true;
+        noHoleCardInBestHand = true;
         for (int i = 0; i < concurrentPlayer.bestHand.Count; i++)
         {
             for (int j = 0; j < concurrentPlayer.Hand.Count; j++)
             {
                 if (concurrentPlayer.bestHand[i] == concurrentPlayer.Hand[j])
                 {
-                    cond = false;
+                    noHoleCardInBestHand = false;
                     break;
                 }
             }
         }
 
-        if (concurrentPlayer.handData[0].handType == HandType.HighCard || cond)
+        if (concurrentPlayer.handData[0].handType == HandType.HighCard || noHoleCardInBestHand)
         {
             concurrentPlayer.bestHand.Clear();
 
