@@ -92,7 +92,7 @@ public class AIBehaviour : MonoBehaviour
                 // Folds about 65% of the time when a fifth of the pot exceeds 35% of its money.
                 // For example, pot 500 gives 100, and money 250 gives (int)87.5 = 87, so the check
                 // passes.
-                if (BetController.Instance.pot / 5 > (int) (player.money * .35f) && Random.Range(0f, 1f) > .35f)
+                if (BetController.Instance.pot / 5 > (int) (player.Money * .35f) && Random.Range(0f, 1f) > .35f)
                     return true;
                 // Before two cards are revealed it folds without a pair 40% of the time. Later it
                 // needs a pair or a flush, and from four cards on, three of a kind or a flush.

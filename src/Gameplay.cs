@@ -162,8 +162,8 @@ public class Gameplay : MonoBehaviour
             runnerName = info.runnerUp.playerName,
             winnerAvatar = info.winner.characterId,
             runnerAvatar = info.runnerUp.characterId,
-            winnerCards = info.winner.BestHand,
-            runnerCards = info.runnerUp.BestHand,
+            winnerCards = info.winner.bestHand,
+            runnerCards = info.runnerUp.bestHand,
             training = flowController.isTraining
         };
         StartCoroutine(GoToVoting(data));

@@ -31,7 +31,7 @@ public class Player
     public List<HandData> handData = new List<HandData>();
     public List<Card> bestHand = new List<Card>();
 
-    public int money;
+    private int money;
     public int toPay;
     public bool alreadyBetThisTurn;
 
@@ -43,12 +43,6 @@ public class Player
     public PlayerAvatar avatar
     {
         get { return container.GetComponent<PlayerAvatar>(); }
-    }
-
-    public List<Card> BestHand
-    {
-        get { return bestHand; }
-        set { bestHand = value; }
     }
 
     /// <summary>

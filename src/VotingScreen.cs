@@ -314,11 +314,11 @@ public class VotingScreen : BaseScreen
             Rank nextRank = new Rank { ID = DatabaseManager.CurrentUser.Email, Name = DatabaseManager.CurrentUser.Name, Points = DatabaseManager.CurrentUser.Money,
                 Likes = DatabaseManager.CurrentUser.ReceivedLikes, avatar = DatabaseManager.CurrentUser.Avatar};
 
-            for (int i = 0; i < Gameplay.Instance.playerList[2].BestHand.Count; i++)
+            for (int i = 0; i < Gameplay.Instance.playerList[2].bestHand.Count; i++)
             {
                 // Suit name plus "s" must match the CardsUsed keys.
-                string CardSuit = Gameplay.Instance.playerList[2].BestHand[i].Suit + "s";
-                nextRank.CardsUsed[CardSuit].Add((int)Gameplay.Instance.playerList[2].BestHand[i].Value);
+                string CardSuit = Gameplay.Instance.playerList[2].bestHand[i].Suit + "s";
+                nextRank.CardsUsed[CardSuit].Add((int)Gameplay.Instance.playerList[2].bestHand[i].Value);
             }
 
             if(Gameplay.P1Rank.isPlayer)

@@ -418,11 +418,11 @@ public class WinVerifier : MonoBehaviour
     /// </summary>
     void SetPlayerHand(Player player, List<Card> cards)
     {
-        if (player.BestHand.Count == 0)
+        if (player.bestHand.Count == 0)
         {
             foreach (Card card in cards)
             {
-                player.BestHand.Add(card);
+                player.bestHand.Add(card);
             }
         }
     }

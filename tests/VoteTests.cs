@@ -38,7 +38,7 @@ public class VoteTests
         Assert.Equal(2, Gameplay.P2Rank.Likes);
         Rank saved = Load<Rank>(Scenes.PersonEmail);
         Assert.Equal(12 + 3, saved.Likes);
-        Assert.Equal(Game.Person.BestHand.Count, saved.CardsUsed.Values.Sum(x => x.Count));
+        Assert.Equal(Game.Person.bestHand.Count, saved.CardsUsed.Values.Sum(x => x.Count));
         Assert.Equal(12 + 3 + 3, Load<User>(Scenes.PersonEmail).ReceivedLikes);
 
         game.Run("wait 4");
