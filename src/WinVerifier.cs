@@ -574,7 +574,7 @@ public class WinVerifier : MonoBehaviour
         List<Card>aceCheck = new List<Card>();
 		if (combinedCards [combinedCards.Count - 1].Value == CardType.Ace) {
 			for (int i = 0; i < combinedCards.Count; i++) {
-				if ((int)combinedCards [i].Value == 0) {
+				if (combinedCards [i].Value == CardType.Two) {
 					aceCheck.Add (combinedCards [combinedCards.Count - 1]);
 					break;
 				}
