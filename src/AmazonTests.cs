@@ -16,7 +16,7 @@ public class AmazonTests : MonoBehaviour
         // callbacks can run.
         UnityInitializer.AttachToGameObject(this.gameObject);
 
-        var client = new AmazonDynamoDBClient("YOUR_AWS_ACCESS_KEY_ID", "YOUR_AWS_SECRET_ACCESS_KEY", Amazon.RegionEndpoint.SAEast1);
+        var client = new AmazonDynamoDBClient("YOUR_AWS_ACCESS_KEY_ID", "YOUR_AWS_SECRET_ACCESS_KEY", RegionEndpoint.SAEast1);
         
         // Logs the Companies table's item count when the request completes, or its failure.
         client.DescribeTableAsync("Companies", delegate (AmazonServiceResult<DescribeTableRequest, DescribeTableResponse> x) {
