@@ -317,8 +317,8 @@ public class VotingScreen : BaseScreen
             for (int i = 0; i < Gameplay.Instance.playerList[2].bestHand.Count; i++)
             {
                 // Suit name plus "s" must match the CardsUsed keys.
-                string CardSuit = Gameplay.Instance.playerList[2].bestHand[i].Suit + "s";
-                nextRank.CardsUsed[CardSuit].Add((int)Gameplay.Instance.playerList[2].bestHand[i].Value);
+                string cardSuit = Gameplay.Instance.playerList[2].bestHand[i].Suit + "s";
+                nextRank.CardsUsed[cardSuit].Add((int)Gameplay.Instance.playerList[2].bestHand[i].Value);
             }
 
             if(Gameplay.P1Rank.isPlayer)
